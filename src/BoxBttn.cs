@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class BoxBttn : MonoBehaviour
+{
+
+    public Text reward;
+    private int c;
+    private GameObject gameOver;
+    // Start is called before the first frame update
+    void Start()
+    {
+        gameOver = GameObject.Find("MiniGames1").transform.Find("GameOver").gameObject;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+        if (gameOver.activeSelf == true)
+        {
+            Destroy(gameObject);
+
+        }
+    }
+    public void Press()
+    {
+        if(gameObject.name == "WarBox(Clone)")
+        {
+            
+            c = UnityEngine.Random.Range(10, 60);
+            GameObject.Find("MiniGames1").GetComponent<SystemMiniGames>().Score();
+            GameObject.Find("MiniGames1").GetComponent<SystemMiniGames>().EarnedCoins(c);
+            reward.text = "+" + c.ToString();
+            gameObject.GetComponent<Animator>().SetBool("go", true);
+        }
+        else if (gameObject.name == "WarBoxGold(Clone)")
+         {
+            
+            c = UnityEngine.Random.Range(20, 120);
+            GameObject.Find("MiniGames1").GetComponent<SystemMiniGames>().Score();
+            GameObject.Find("MiniGames1").GetComponent<SystemMiniGames>().EarnedCoins(c);
+            reward.text = "+" + c.ToString();
+            gameObject.GetComponent<Animator>().SetBool("go", true);
+         }
+        else
+        {
+            GameObject.Find("MiniGames1").GetComponent<SystemMiniGames>().Missing();
+            Destroy(gameObject);
+            
+        }
+    }
+    public void DestroyObj()
+    {
+        Destroy(gameObject);
+        
+    }
+   
+     
+   
+}

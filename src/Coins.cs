@@ -1,0 +1,69 @@
+/*
+ * Keeps the coin balance in PlayerPrefs under Coins, stored with 434 added and subtracted on every
+ * load; each change reloads, saves, then refreshes coinsText.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Coins : MonoBehaviour
+{
+	private void Start()
+	{
+		if (!PlayerPrefs.HasKey("Coins"))
+		{
+			// The first run seeds the balance with startCoins, so 5000 by default.
+			PlayerPrefs.SetInt("Coins", this.startCoins + 434);
+		}
+		this.coinsText.text = this.LoadCoins().ToString();
+	}
+
+	public void AddCoins(int amount)
+	{
+		this.coins = this.LoadCoins();
+		this.coins += amount;
+		this.SaveCoins(this.coins);
+		Debug.Log("AddCoins  " + amount);
+		this.coinsText.text = this.LoadCoins().ToString();
+	}
+
+	public void AwayCoins(int amount)
+	{
+		this.coins = this.LoadCoins();
+		this.coins -= amount;
+		this.SaveCoins(this.coins);
+		this.coinsText.text = this.LoadCoins().ToString();
+	}
+
+	private int LoadCoins()
+	{
+		int value = PlayerPrefs.GetInt("Coins");
+		return value - 434;
+	}
+
+	private void SaveCoins(int x)
+	{
+		PlayerPrefs.SetInt("Coins", x + 434);
+	}
+
+	public bool AbundanceCoins(int amount)
+	{
+		bool result = false;
+		// True only when the balance exceeds amount: a balance of 100 with an amount of 100 gives
+		// false.
+		if (this.LoadCoins() - amount > 0)
+		{
+			result = true;
+		}
+		else
+		{
+			result = false;
+		}
+		return result;
+	}
+
+	public Text coinsText;
+
+	private int coins;
+
+	public int startCoins = 5000;
+}
