@@ -48,9 +48,8 @@ public class Coins : MonoBehaviour
 	public bool AbundanceCoins(int amount)
 	{
 		bool result = false;
-		// True only when the balance exceeds amount: a balance of 100 with an amount of 100 gives
-		// false.
-		if (this.LoadCoins() - amount > 0)
+		// True when the balance covers amount: a balance of 100 with an amount of 100 gives true.
+		if (this.LoadCoins() - amount >= 0)
 		{
 			result = true;
 		}

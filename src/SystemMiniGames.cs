@@ -45,6 +45,7 @@ public class SystemMiniGames : MonoBehaviour
         NullScript();  
         GameObject.Find("System").GetComponent<Coins>().AddCoins(coins);
         GameObject.Find("Profil").GetComponent<Profil>().AddXp(xp);
+        xp = 0;
         gameOver.SetActive(false);
    
     }
@@ -54,6 +55,7 @@ public class SystemMiniGames : MonoBehaviour
         NullScript();
         GameObject.Find("System").GetComponent<Coins>().AddCoins(coins);
         GameObject.Find("Profil").GetComponent<Profil>().AddXp(xp);
+        xp = 0;
         gameOver.SetActive(false);
         this.gameObject.SetActive(false);
     }

@@ -93,7 +93,7 @@ public class WarBox : MonoBehaviour
         if (numberBox != 5)
         {
             
-            if (Coins.AbundanceCoins(int.Parse(pricentText[numberBox].GetComponent<Text>().text)))
+            if (Coins.AbundanceCoins(int.Parse(pricentText[numberBox + 1].GetComponent<Text>().text)))
             {
 
                 close.enabled = false;
