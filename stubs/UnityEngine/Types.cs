@@ -148,12 +148,17 @@ namespace UnityEngine
         public static void DeleteAll()
         {
             values.Clear();
-            File.WriteAllText(FileName, JsonSerializer.Serialize(values));
+            Save();
         }
 
         private static void Set(string key, object value)
         {
             values[key] = value;
+            Save();
+        }
+
+        private static void Save()
+        {
             File.WriteAllText(FileName, JsonSerializer.Serialize(values));
         }
 
