@@ -101,7 +101,7 @@ public static class Scene
 
         Profil profil = Add<Profil>(null, "Profil");
         profil.rangImg = Enumerable.Range(1, 4).Select(i => new Sprite("Rank" + i)).ToArray();
-        profil.rangXp = new[] { 0, 120, 1000, 5000, int.MaxValue };
+        profil.rangXp = new[] { 0, 120, 1000, 5000 };
         profil.nameUser = Add<Text>(profil.gameObject, "Name");
         profil.xpText = Add<Text>(profil.gameObject, "Xp");
         profil.rang = Add<Image>(profil.gameObject, "Rank");

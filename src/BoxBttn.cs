@@ -26,6 +26,11 @@ public class BoxBttn : MonoBehaviour
     }
     public void Press()
     {
+        // An opened box pays once; it stays until its animation destroys it.
+        if (c != 0)
+        {
+            return;
+        }
         if(gameObject.name == "WarBox(Clone)")
         {
             

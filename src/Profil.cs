@@ -40,7 +40,7 @@ public class Profil : MonoBehaviour
             }
             else
             {
-                if (f > rangXp[i] && f <= rangXp[i + 1])
+                if (f > rangXp[i] && (i + 1 == rangXp.Length || f <= rangXp[i + 1]))
                 {
                     rang.sprite = rangImg[i];
                     break;

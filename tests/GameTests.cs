@@ -165,6 +165,7 @@ public class GameTests
         Play("name Ann", "tab MiniGames1");
         GameObject crate = Spawned("WarBox(Clone)");
         crate.GetComponent<BoxBttn>().Press();
+        crate.GetComponent<BoxBttn>().Press();
         int earned = int.Parse(crate.GetComponent<BoxBttn>().reward.text.TrimStart('+'));
         Play("wait 0");
         Assert.Equal("score: 1", Text("MiniGames1/Score"));
@@ -242,7 +243,7 @@ public class GameTests
     public void RankFollowsTheXpThresholds()
     {
         Profil profil = Game.Find("Profil").GetComponent<Profil>();
-        foreach ((int xp, string rank) in new[] { (120, "Rank1"), (121, "Rank2"), (1000, "Rank2"), (1001, "Rank3") })
+        foreach ((int xp, string rank) in new[] { (120, "Rank1"), (121, "Rank2"), (1000, "Rank2"), (1001, "Rank3"), (5001, "Rank4") })
         {
             PlayerPrefs.SetInt("XP", xp);
             profil.LoadRang();
