@@ -36,8 +36,7 @@ public class Coins : MonoBehaviour
 
 	private int LoadCoins()
 	{
-		int value = PlayerPrefs.GetInt("Coins");
-		return value - 434;
+		return PlayerPrefs.GetInt("Coins") - 434;
 	}
 
 	private void SaveCoins(int x)
@@ -47,17 +46,8 @@ public class Coins : MonoBehaviour
 
 	public bool AbundanceCoins(int amount)
 	{
-		bool result = false;
 		// True when the balance covers amount: a balance of 100 with an amount of 100 gives true.
-		if (this.LoadCoins() - amount >= 0)
-		{
-			result = true;
-		}
-		else
-		{
-			result = false;
-		}
-		return result;
+		return this.LoadCoins() - amount >= 0;
 	}
 
 	public Text coinsText;
