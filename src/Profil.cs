@@ -30,17 +30,17 @@ public class Profil : MonoBehaviour
     }
     public void LoadRang()
     {
-        int f =  PlayerPrefs.GetInt("XP");
+        int xp = PlayerPrefs.GetInt("XP");
         for (int i = 0; i < rangXp.Length; i++)
         {
-            if (f <= 120)
+            if (xp <= 120)
             {
                 rang.sprite = rangImg[i];
                 break;
             }
             else
             {
-                if (f > rangXp[i] && (i + 1 == rangXp.Length || f <= rangXp[i + 1]))
+                if (xp > rangXp[i] && (i + 1 == rangXp.Length || xp <= rangXp[i + 1]))
                 {
                     rang.sprite = rangImg[i];
                     break;
@@ -53,16 +53,16 @@ public class Profil : MonoBehaviour
 
     public void AddXp(int value)
     {
-        int f = PlayerPrefs.GetInt("XP");
-        PlayerPrefs.SetInt("XP", f + value);
+        int xp = PlayerPrefs.GetInt("XP");
+        PlayerPrefs.SetInt("XP", xp + value);
         xpText.text = PlayerPrefs.GetInt("XP").ToString();
 
     }
 
     public void FirstRun(Text name)
     {
-        Debug.Log(name.text.ToString());
-        PlayerPrefs.SetString("Name", name.text.ToString());
+        Debug.Log(name.text);
+        PlayerPrefs.SetString("Name", name.text);
         firstRun.SetActive(false);
         nameUser.text = PlayerPrefs.GetString("Name");
     }
