@@ -6,7 +6,7 @@ public class BoxBttn : MonoBehaviour
 {
 
     public Text reward;
-    private int c;
+    private int prize;
     private GameObject gameOver;
     // Start is called before the first frame update
     void Start()
@@ -27,26 +27,26 @@ public class BoxBttn : MonoBehaviour
     public void Press()
     {
         // An opened box pays once; it stays until its animation destroys it.
-        if (c != 0)
+        if (prize != 0)
         {
             return;
         }
         if(gameObject.name == "WarBox(Clone)")
         {
             
-            c = UnityEngine.Random.Range(10, 60);
+            prize = UnityEngine.Random.Range(10, 60);
             GameObject.Find("MiniGames1").GetComponent<SystemMiniGames>().Score();
-            GameObject.Find("MiniGames1").GetComponent<SystemMiniGames>().EarnedCoins(c);
-            reward.text = "+" + c.ToString();
+            GameObject.Find("MiniGames1").GetComponent<SystemMiniGames>().EarnedCoins(prize);
+            reward.text = "+" + prize.ToString();
             gameObject.GetComponent<Animator>().SetBool("go", true);
         }
         else if (gameObject.name == "WarBoxGold(Clone)")
          {
             
-            c = UnityEngine.Random.Range(20, 120);
+            prize = UnityEngine.Random.Range(20, 120);
             GameObject.Find("MiniGames1").GetComponent<SystemMiniGames>().Score();
-            GameObject.Find("MiniGames1").GetComponent<SystemMiniGames>().EarnedCoins(c);
-            reward.text = "+" + c.ToString();
+            GameObject.Find("MiniGames1").GetComponent<SystemMiniGames>().EarnedCoins(prize);
+            reward.text = "+" + prize.ToString();
             gameObject.GetComponent<Animator>().SetBool("go", true);
          }
         else

@@ -42,7 +42,7 @@ public class SystemMiniGames : MonoBehaviour
     public void ResetGames()
     {
         int coins = earnedCoins - 159;
-        NullScript();  
+        ResetRound();  
         GameObject.Find("System").GetComponent<Coins>().AddCoins(coins);
         GameObject.Find("Profil").GetComponent<Profil>().AddXp(xp);
         xp = 0;
@@ -52,7 +52,7 @@ public class SystemMiniGames : MonoBehaviour
     public void OpenMenu()
     {
         int coins = earnedCoins - 159;
-        NullScript();
+        ResetRound();
         GameObject.Find("System").GetComponent<Coins>().AddCoins(coins);
         GameObject.Find("Profil").GetComponent<Profil>().AddXp(xp);
         xp = 0;
@@ -60,7 +60,7 @@ public class SystemMiniGames : MonoBehaviour
         this.gameObject.SetActive(false);
     }
 
-    private void NullScript()
+    private void ResetRound()
     {
         missing = 0;
         score = 3;
@@ -77,9 +77,9 @@ public class SystemMiniGames : MonoBehaviour
     
     private void GameOver()
     {
-        int c = earnedCoins - 159;
+        int coins = earnedCoins - 159;
         gameOver.transform.Find("PanelPrize").transform.Find("Profil").GetComponent<Text>().text = PlayerPrefs.GetString("Name");
-        gameOver.transform.Find("PanelPrize").transform.Find("Mone").GetComponent<Text>().text = c.ToString();
+        gameOver.transform.Find("PanelPrize").transform.Find("Mone").GetComponent<Text>().text = coins.ToString();
         gameOver.transform.Find("PanelPrize").transform.Find("Xp").GetComponent<Text>().text = xp.ToString();
 
     }

@@ -21,7 +21,7 @@ public class WarBox : MonoBehaviour
     private float timerSpawnBox = 1;
     private float timer;
     private bool startTimer;
-    private bool spawBox;
+    private bool spawnBox;
 
     // Start is called before the first frame update
     void Start()
@@ -44,7 +44,7 @@ public class WarBox : MonoBehaviour
             }
         }
 
-        if (spawBox == true)
+        if (spawnBox == true)
         {
             timerSpawnBox += Time.deltaTime;
             if (timerSpawnBox > 0.5f)
@@ -57,30 +57,30 @@ public class WarBox : MonoBehaviour
                 }
                 else
                 {
-                    spawBox = false;
+                    spawnBox = false;
                 }
             }
         }
         
     }
     
-    public void ContentBox(int boxNember, int pricentBox)
+    public void ContentBox(int boxNumber, int pricentBox)
     {
-        boxNumbers = boxNember;
+        boxNumbers = boxNumber;
         pricents = pricentBox;
-        int c =  pricentBox;
+        int price = pricentBox;
     
-        for (int i = 0;  i < box[boxNember].items.Length; i++)
+        for (int i = 0;  i < box[boxNumber].items.Length; i++)
         {
-            contentBox[i].sprite = box[boxNember].items[i];
+            contentBox[i].sprite = box[boxNumber].items[i];
         }
         for (int i = 0; i < pricentText.Length; i++)
         {
            
-            pricentText[i].GetComponent<Text>().text = c.ToString();
+            pricentText[i].GetComponent<Text>().text = price.ToString();
             if(i != 0)
             {
-                c -= 3;
+                price -= 3;
             }
            
         }
@@ -128,7 +128,7 @@ public class WarBox : MonoBehaviour
     
     public void DropBox()
     {
-        spawBox = true;
+        spawnBox = true;
     }
 
     public void OpenBox()
@@ -220,7 +220,7 @@ public class WarBox : MonoBehaviour
         timer = 0;
         timerSpawnBox = 1;
         startTimer = false;
-        spawBox = false;
+        spawnBox = false;
         pricentText[numberBox+1].GetComponent<Animator>().enabled = true;
         bttnBuy.GetComponent<Button>().enabled = true;
         bttnOpen.GetComponent<Button>().enabled = false;
